@@ -70,7 +70,7 @@ namespace UnityEngine
             destroyQueue = new List<Object>();
             touching = new HashSet<(Collider2D, Collider2D)>();
             DG.Tweening.TweenManager.Clear();
-            ActiveSceneName = null;
+            ActiveSceneName = "";
             pendingScene = null;
             fixedTime = 0;
             Time.Reset();

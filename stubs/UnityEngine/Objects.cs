@@ -131,8 +131,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag { get { return gameObject.tag; } }
-
         public T GetComponent<T>()
         {
             foreach (Component c in gameObject.components)
