@@ -53,6 +53,8 @@ public class BooButton : MonoBehaviour
         peppaControll = helloweenRunLevel.familyControlls[0] as PeppaControll;
         booParticlesControll = peppaControll.GetComponent<BooParticlesControll>();
         peppaControll.OnReady += EmersionButton;
+        peppaControll.OnCollision += StartEffects;
+        peppaControll.OnExitCollision += StopEffects;
 
         helloweenRunLevel.OnFinish += Finish;
 

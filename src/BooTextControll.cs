@@ -1,5 +1,4 @@
 using UnityEngine;
-using MovementSpace;
 
 /// <summary>
 /// Scare text effect that lines up with Peppa horizontally once she is ready.

@@ -21,11 +21,16 @@ public class C_ClosePattern : MonoBehaviour {
 	public List<Sprite> ml_ThingItems = new List<Sprite> ();
 	public List<Sprite> ml_LegItems = new List<Sprite> ();
 
-	void Start () {
+	void Awake () {
 		// Index range comes from the head list only; the body, thing and leg lists and the JSON
 		// array must have at least as many entries.
-		int ii = Random.Range (0, ml_HeadItems.Count);
+		f_DressPattern (Random.Range (0, ml_HeadItems.Count));
+	}
 
+	/// <summary>
+	/// Dresses the character in the outfit at index ii; the callers pass a costume number 41–47.
+	/// </summary>
+	public void f_DressPattern (int ii) {
 		// Loads Resources/Jsons/<json_name>; a missing file leaves txtAsset null and the text
 		// access then throws.
 		TextAsset txtAsset = Resources.Load (string.Format("Jsons/{0}",json_name)) as TextAsset;

@@ -8,7 +8,7 @@ public class C_Scene1Controll : MonoBehaviour {
 
     public Animator hippoAnim, georgeAnim, mamaAnim, papaAnim;
     public Transform thinkCloud;
-    public C_PatternClose hippoClothes;
+    public C_ClosePattern hippoClothes;
 
     void Awake()
     {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using OBTAVEL;
-using MovementSpace;
 using DG.Tweening;
 
 public class CarControll : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MovementSpace;
 using OBTAVEL;
 using System.Collections;
 
@@ -72,7 +71,7 @@ public class DropedCandy : MonoBehaviour
             _Animation.Play();
             // The child is reset to its parent's origin so pooled placement is set only on the
             // parent.
-            currTransform.position = Vector2.zero;
+            currTransform.localPosition = Vector2.zero;
             _BoxCollider.enabled = true;
         }
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using OBTAVEL;
 using DG.Tweening;
-using MovementSpace;
 
 public class HelloweenRideFromHome : MonoBehaviour
 {

@@ -58,6 +58,12 @@ public class HelloweenRunLevel : MonoBehaviour
 
         ScrollingBackground.GLOBAL_TIME = 0;
         StartCoroutine(StartRunner());
+        PauseManager.OnPauseChange += PauseGame;
+    }
+
+    void OnDestroy()
+    {
+        PauseManager.OnPauseChange -= PauseGame;
     }
 
     void Update()

@@ -6,7 +6,7 @@ using OBTAVEL;
 public class MenuController : MonoBehaviour {
 	public static int currentGameMode = 0;
 
-	public C_PatternClose mv_peppa;
+	public C_ClosePattern mv_peppa;
 	public Animator georgeAnim, hippoAnim;
 	public RectTransform logoTran;
 

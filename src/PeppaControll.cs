@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using OBTAVEL;
 
 /// <summary>
 /// Peppa: steps out of the car, grows her scare range as she advances, and signals when ready to

@@ -208,3 +208,20 @@ namespace RateMePlugin
         internal static void Reset() { last_shown = 0; }
     }
 }
+
+namespace OBTAVEL
+{
+    /// <summary>Something loaded in the background, and the scenes it is needed for.</summary>
+    public class LoadableObject
+    {
+        HashSet<string> necessary_for = new HashSet<string>();
+
+        public bool isDone { get; private set; }
+
+        public LoadableObject SetNecessaryFor(HashSet<string> scenes)
+        {
+            necessary_for = scenes;
+            return this;
+        }
+    }
+}
