@@ -48,7 +48,7 @@ namespace UnityEngine
         static float fixedTime;
 
         internal static string ActiveSceneName { get; private set; }
-        internal static bool PointerOverUI { get; private set; }
+        internal static GameObject PressedUI { get; private set; }
 
         public static void AddScene(string name, Action builder) { builders[name] = builder; }
 
@@ -74,18 +74,18 @@ namespace UnityEngine
             pendingScene = null;
             fixedTime = 0;
             Time.Reset();
-            Input.Set(Vector3.zero, false, false, KeyCode.None);
-            PointerOverUI = false;
+            SetInput(Vector3.zero, false, false, KeyCode.None, null);
             foreach (MethodInfo method in ScriptAssemblies().SelectMany(a => a.GetTypes()).SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 if (method.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute)))
                     method.Invoke(null, null);
             LoadScene(scene);
         }
 
-        public static void SetInput(Vector3 mousePosition, bool mouseDown, bool mouseUp, KeyCode keyDown, bool pointerOverUI)
+        /// <summary>pressUI: the UI object the finger presses this frame, which the event system clicks.</summary>
+        public static void SetInput(Vector3 mousePosition, bool mouseDown, bool mouseUp, KeyCode keyDown, GameObject pressUI)
         {
             Input.Set(mousePosition, mouseDown, mouseUp, keyDown);
-            PointerOverUI = pointerOverUI;
+            PressedUI = pressUI;
         }
 
         public static void Frame(float deltaTime = 1 / 30f)
@@ -113,7 +113,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             inFrame = false;
             if (pendingScene != null) LoadScene(pendingScene);
-            SetInput(Input.mousePosition, false, false, KeyCode.None, false);
+            SetInput(Input.mousePosition, false, false, KeyCode.None, null);
         }
 
         internal static IEnumerable<Assembly> ScriptAssemblies()

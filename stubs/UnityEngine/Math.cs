@@ -22,7 +22,7 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 
-        public override string ToString() { return string.Format("({0:0.##}, {1:0.##})", x, y); }
+        public override string ToString() { return string.Format("({0:0.##}, {1:0.##})", x + 0f, y + 0f); }
     }
 
     public struct Vector3
@@ -68,7 +68,7 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Vector3 v && this == v; }
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
-        public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
+        public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x + 0f, y + 0f, z + 0f); }
     }
 
     /// <summary>Kept as Euler angles: enough for the turns about one axis that the game makes.</summary>

@@ -108,10 +108,10 @@ namespace UnityEngine
                 Engine.SendTrigger(a.gameObject, "OnTriggerEnter2D", b);
                 Engine.SendTrigger(b.gameObject, "OnTriggerEnter2D", a);
             }
-            foreach ((Collider2D a, Collider2D b) in touching.Where(pair => !now.Contains(pair)).ToList())
+            foreach ((Collider2D a, Collider2D b) in touching.Where(pair => !now.Contains(pair) && pair.Item1 && pair.Item2).ToList())
             {
-                if (a) Engine.SendTrigger(a.gameObject, "OnTriggerExit2D", b);
-                if (b) Engine.SendTrigger(b.gameObject, "OnTriggerExit2D", a);
+                Engine.SendTrigger(a.gameObject, "OnTriggerExit2D", b);
+                Engine.SendTrigger(b.gameObject, "OnTriggerExit2D", a);
             }
             touching.Clear();
             touching.UnionWith(now);

@@ -46,9 +46,19 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    /// <summary>The pointer is over a UI object while the host is pressing one.</summary>
+    /// <summary>Clicks the UI object that the host presses; the pointer is over a UI object meanwhile.</summary>
     public class EventSystem : MonoBehaviour
     {
+        void Update()
+        {
+            GameObject pressed = Engine.PressedUI;
+            if (pressed == null || !pressed.activeInHierarchy) return;
+            var button = pressed.GetComponent<UI.Button>();
+            var toggle = pressed.GetComponent<UI.Toggle>();
+            if (button) button.onClick.Invoke();
+            else if (toggle) toggle.isOn = !toggle.isOn;
+        }
+
         public static EventSystem current { get; private set; }
 
         void OnEnable() { current = this; }
@@ -58,7 +68,7 @@ namespace UnityEngine.EventSystems
             if (current == this) current = null;
         }
 
-        public bool IsPointerOverGameObject() { return Engine.PointerOverUI; }
+        public bool IsPointerOverGameObject() { return Engine.PressedUI != null; }
     }
 }
 
