@@ -74,6 +74,7 @@ namespace UnityEngine
             pendingScene = null;
             fixedTime = 0;
             Time.Reset();
+            Screen.sleepTimeout = SleepTimeout.SystemSetting;
             SetInput(Vector3.zero, false, false, KeyCode.None, null);
             foreach (MethodInfo method in ScriptAssemblies().SelectMany(a => a.GetTypes()).SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 if (method.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute)))

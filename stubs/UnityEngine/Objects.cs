@@ -36,7 +36,10 @@ namespace UnityEngine
             return null;
         }
 
-        public static implicit operator bool(Object exists) { return !ReferenceEquals(exists, null) && !exists.destroyed; }
+        public static implicit operator bool(Object exists)
+        {
+            return !ReferenceEquals(exists, null) && !exists.destroyed && !(exists is Component c && c.gameObject.destroyed);
+        }
 
         public static bool operator ==(Object a, Object b)
         {
