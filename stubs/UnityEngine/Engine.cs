@@ -166,7 +166,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool active)
         {
-            if (go.isAsset || building) return;
+            if (go.isAsset || building || go.destroyed) return;
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
             {
                 if (go.activeInHierarchy != active) return;
