@@ -139,11 +139,7 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabledField && b.awoken && b.gameObject.activeInHierarchy; }
 
-        internal static void Register(GameObject go)
-        {
-            if (go.sceneName == null) go.isAsset = true;
-            else objects.Add(go);
-        }
+        internal static void Register(GameObject go) { objects.Add(go); }
 
         internal static void Added(Component component)
         {

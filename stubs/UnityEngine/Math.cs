@@ -76,8 +76,6 @@ namespace UnityEngine
     {
         internal Vector3 euler;
 
-        public Vector3 eulerAngles { get { return euler; } }
-
         public static Quaternion Euler(Vector3 euler) { return new Quaternion { euler = Mathf.WrapAngles(euler) }; }
 
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs) { return Euler(lhs.euler + rhs.euler); }

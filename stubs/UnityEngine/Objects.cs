@@ -162,8 +162,6 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string tag) { return gameObject.tag == tag; }
-
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
     }
 
     /// <summary>Position and scale follow the parent; rotations are kept as angles and move no child.</summary>

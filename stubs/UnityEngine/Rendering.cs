@@ -86,32 +86,18 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
     }
 
-    /// <summary>The legacy animation component: named clips, one playing at a time.</summary>
+    /// <summary>The legacy animation component: named clips; Play tells whether the clip is there to play.</summary>
     public sealed class Animation : Behaviour
     {
         readonly List<AnimationClip> clips = new List<AnimationClip>();
-        AnimationClip playing;
-        float playStart;
 
         public AnimationClip clip { get; set; }
 
-        public bool isPlaying { get { return playing != null && Time.time < playStart + playing.length; } }
-
         public void AddClip(AnimationClip clip, string newName) { clips.Add(clip); }
 
-        public bool IsPlaying(string name) { return isPlaying && playing.name == name; }
+        public bool Play() { return clip != null && enabled; }
 
-        public bool Play() { return Play(clip); }
-
-        public bool Play(string animation) { return Play(clips.FirstOrDefault(c => c.name == animation)); }
-
-        bool Play(AnimationClip toPlay)
-        {
-            if (toPlay == null || !enabled) return false;
-            playing = toPlay;
-            playStart = Time.time;
-            return true;
-        }
+        public bool Play(string animation) { return clips.Any(c => c.name == animation) && enabled; }
     }
 
     public sealed class ParticleSystem : Component
