@@ -24,7 +24,7 @@ namespace OBTAVEL
         internal static void RunAll()
         {
             done.Clear();
-            foreach (MethodInfo method in Engine.ScriptAssemblies().SelectMany(a => a.GetTypes())
+            foreach (MethodInfo method in Engine.ScriptTypes()
                          .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 if (method.IsDefined(typeof(AwakeStatic)) && !done.Contains(method.DeclaringType))
                     method.Invoke(null, null);
@@ -51,7 +51,7 @@ namespace OBTAVEL
             IAP.BillingManagerBase.Reset();
             RateMePlugin.RateMeModule.Reset();
             AwakeStatic.RunAll();
-            foreach (Type type in Engine.ScriptAssemblies().SelectMany(a => a.GetTypes()))
+            foreach (Type type in Engine.ScriptTypes())
                 if (type.IsDefined(typeof(InitializeSceneOfferAttribute)) && !type.IsAbstract)
                     SceneLoaderBase.AddOffer((ISceneOffer)Activator.CreateInstance(type));
         }

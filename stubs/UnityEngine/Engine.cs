@@ -76,7 +76,7 @@ namespace UnityEngine
             Time.Reset();
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
             SetInput(Vector3.zero, false, false, KeyCode.None, null);
-            foreach (MethodInfo method in ScriptAssemblies().SelectMany(a => a.GetTypes()).SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+            foreach (MethodInfo method in ScriptTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 if (method.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute)))
                     method.Invoke(null, null);
             LoadScene(scene);
@@ -100,15 +100,15 @@ namespace UnityEngine
             {
                 fixedTime -= FixedStep;
                 Time.fixedDeltaTime = FixedStep;
-                foreach (MonoBehaviour b in Snapshot()) if (b.started && Runs(b)) Call(b, "FixedUpdate");
+                Broadcast("FixedUpdate");
                 Physics2D.Step(touching);
             }
-            foreach (MonoBehaviour b in Snapshot()) if (b.started && Runs(b)) Call(b, "Update");
+            Broadcast("Update");
             foreach (Invocation i in invocations.ToList())
                 if (i.time <= Time.time && invocations.Remove(i)) Call(i.owner, i.method);
             RunRoutines(false);
             DG.Tweening.TweenManager.Update();
-            foreach (MonoBehaviour b in Snapshot()) if (b.started && Runs(b)) Call(b, "LateUpdate");
+            Broadcast("LateUpdate");
             RunRoutines(true);
             foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
             destroyQueue.Clear();
@@ -117,8 +117,12 @@ namespace UnityEngine
             SetInput(Input.mousePosition, false, false, KeyCode.None, null);
         }
 
-        internal static IEnumerable<Assembly> ScriptAssemblies()
+        static List<Type> scriptTypes;
+
+        /// <summary>The types of the program's own assemblies, found once through their references.</summary>
+        internal static List<Type> ScriptTypes()
         {
+            if (scriptTypes != null) return scriptTypes;
             var found = new Dictionary<string, Assembly>();
             var queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
             while (queue.Count > 0)
@@ -130,12 +134,17 @@ namespace UnityEngine
                 foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
                     if (!found.ContainsKey(reference.Name)) queue.Enqueue(Assembly.Load(reference));
             }
-            return found.Values;
+            return scriptTypes = found.Values.SelectMany(a => a.GetTypes()).ToList();
         }
 
         internal static IEnumerable<GameObject> LiveObjects() { return objects.Where(o => !o.destroyed).ToList(); }
 
         static List<MonoBehaviour> Snapshot() { return behaviours.ToList(); }
+
+        static void Broadcast(string message)
+        {
+            foreach (MonoBehaviour b in Snapshot()) if (b.started && Runs(b)) Call(b, message);
+        }
 
         static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabledField && b.awoken && b.gameObject.activeInHierarchy; }
 
@@ -167,12 +176,11 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy != active) return;
                 if (active) Wake(b);
-                else if (b.awoken && b.enabledField)
+                else
                 {
-                    Call(b, "OnDisable");
+                    if (b.awoken && b.enabledField) Call(b, "OnDisable");
                     Stop(b);
                 }
-                else Stop(b);
             }
             foreach (Transform child in go.transform.children.ToList())
                 if (child.gameObject.activeSelf) ActiveChanged(child.gameObject, active);
