@@ -33,6 +33,11 @@ public class CandySlots : MonoBehaviour
         DropedCandy.OnPickUp += PickUpCandy;
     }
 
+    private void OnDestroy()
+    {
+        DropedCandy.OnPickUp -= PickUpCandy;
+    }
+
     private void PickUpCandy(Sprite spriteCandy)
     {
         // After wave 3 the level is finishing, so further candies are ignored.

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -24,8 +23,6 @@ namespace Tests
             C_Scene3Controll._win = false;
             C_Scene3Controll.mv_need_suit = 44;
             HelloweenRunLevel.IS_PAUSE = HelloweenRunLevel.GLOBAL_SCROLLING = false;
-            // A new run of the program: no candy slots of an earlier runner still listen.
-            typeof(DropedCandy).GetField("OnPickUp", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         public void Dispose() { Console.SetOut(console); }

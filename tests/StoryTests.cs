@@ -278,6 +278,40 @@ namespace Tests
         }
 
         [Fact]
+        public void RunnerLeftThroughHomeAndPlayedAgainFillsOnlyTheNewRow()
+        {
+            Start("ride_from_home_H");
+            Run("key Escape");
+            HelloweenRunLevel left = Get<HelloweenRunLevel>("Level");
+            Assert.True(WaitFor(() => Obj("FamilyIcon") != null, 30));
+            Run("press Pause", "press Home");
+            Assert.Equal("MainMenu", Scene);
+            Frames(1);
+            SceneLoader.SwitchToScene(Scenes.ride_from_home_H);
+            Frames(2);
+            Run("key Escape");
+            Assert.Equal("Helloween_Runner", Scene);
+            HelloweenRunLevel level = Get<HelloweenRunLevel>("Level");
+            Assert.True(WaitFor(() => Obj("FamilyIcon") != null, 30));
+            Image first = Get<Image>("Slot1");
+            Transform road = Obj("RoadCandys").transform;
+            bool filled = false;
+            for (int i = 0; i < 3000 && level.numberWave == 0; i++)
+            {
+                DropedCandy target = Candies(road).FirstOrDefault(c => c.GetComponent<BoxCollider2D>().enabled);
+                if (target != null) TapAt(target.transform.position);
+                else if (level.GetCountEnteredPassers > 0) Run("press BooButton");
+                else Frames(1);
+                filled |= first.sprite.name != "slot_empty";
+            }
+            Assert.True(filled);
+            Assert.Equal(1, level.numberWave);
+            Assert.Equal(0, left.numberWave);
+            Assert.DoesNotContain("'CandySlots' is inactive", Log);
+            Assert.DoesNotContain("'Level' is inactive", Log);
+        }
+
+        [Fact]
         public void FinalSceneStartlesTheParentsAndGoesHomeWithoutPeppa()
         {
             Start("ride_from_home_H");

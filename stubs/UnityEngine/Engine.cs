@@ -62,7 +62,8 @@ namespace UnityEngine
 
         public static void Start(string scene)
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            // The last run ends as a quitting program does: every object is disabled and destroyed.
+            foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
             objects = new List<GameObject>();
             behaviours = new List<MonoBehaviour>();
             routines = new List<Routine>();
