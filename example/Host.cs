@@ -63,8 +63,13 @@ namespace Example
         public static void Tap(string name)
         {
             GameObject target = Find(name);
-            if (target == null) return;
-            Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
+            if (target != null) TapAt(target.transform.position);
+        }
+
+        /// <summary>A finger down and up on the screen point of a world position.</summary>
+        public static void TapAt(Vector3 world)
+        {
+            Vector3 point = Camera.main.WorldToScreenPoint(world);
             Engine.SetInput(point, true, false, KeyCode.None, null);
             Engine.Frame(FrameTime);
             Engine.SetInput(point, false, true, KeyCode.None, null);

@@ -57,13 +57,6 @@ namespace Tests
 
         protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-        protected static void TapAt(Vector3 world)
-        {
-            Vector3 point = Camera.main.WorldToScreenPoint(world);
-            Engine.SetInput(point, true, false, KeyCode.None, null);
-            Engine.Frame(Host.FrameTime);
-            Engine.SetInput(point, false, true, KeyCode.None, null);
-            Engine.Frame(Host.FrameTime);
-        }
+        protected static void TapAt(Vector3 world) { Host.TapAt(world); }
     }
 }

@@ -230,6 +230,15 @@ namespace Tests
             return Enumerable.Range(0, road.childCount).Select(i => road.GetChild(i).GetChild(0).GetComponent<DropedCandy>()).Where(c => c.isActive).ToList();
         }
 
+        /// <summary>One move of a runner player: tap a sweet that can be picked up, else scare the passers near Peppa, else wait a frame.</summary>
+        static void PlayRunner(HelloweenRunLevel level, List<DropedCandy> candies)
+        {
+            DropedCandy target = candies.FirstOrDefault(c => c.GetComponent<BoxCollider2D>().enabled);
+            if (target != null) TapAt(target.transform.position);
+            else if (level.GetCountEnteredPassers > 0 && Obj("BooButton") != null) Run("press BooButton");
+            else Frames(1);
+        }
+
         [Fact]
         public void RunnerScaresPassersCollectsSweetsAndBringsTheWholeFamily()
         {
@@ -264,10 +273,7 @@ namespace Tests
                 foreach (DropedCandy candy in now.Except(active))
                     Assert.True(System.Math.Abs(candy.transform.localPosition.y) < 0.3f && System.Math.Abs(candy.transform.localPosition.x) < 0.3f);
                 active = now;
-                DropedCandy target = now.FirstOrDefault(c => c.GetComponent<BoxCollider2D>().enabled);
-                if (target != null) TapAt(target.transform.position);
-                else if (level.GetCountEnteredPassers > 0 && Obj("BooButton") != null) Run("press BooButton");
-                else Frames(1);
+                PlayRunner(level, now);
                 string wave = level.numberWave + ":" + string.Join(",", level.familyControlls.Skip(1).Select(c => c.gameObject.activeSelf));
                 if (!waves.Contains(wave)) waves.Add(wave);
             }
@@ -298,10 +304,7 @@ namespace Tests
             bool filled = false;
             for (int i = 0; i < 3000 && level.numberWave == 0; i++)
             {
-                DropedCandy target = Candies(road).FirstOrDefault(c => c.GetComponent<BoxCollider2D>().enabled);
-                if (target != null) TapAt(target.transform.position);
-                else if (level.GetCountEnteredPassers > 0) Run("press BooButton");
-                else Frames(1);
+                PlayRunner(level, Candies(road));
                 filled |= first.sprite.name != "slot_empty";
             }
             Assert.True(filled);

@@ -36,7 +36,7 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static List<GameObject> objects = new List<GameObject>();
         static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static List<Routine> routines = new List<Routine>();
@@ -219,11 +219,11 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name, bool withArgument)
         {
-            if (methods.TryGetValue((type, name + withArgument), out MethodInfo found)) return found;
+            if (methods.TryGetValue((type, name, withArgument), out MethodInfo found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (withArgument ? 1 : 0));
-            return methods[(type, name + withArgument)] = found;
+            return methods[(type, name, withArgument)] = found;
         }
 
         internal static void SendTrigger(GameObject go, string message, Collider2D other)
