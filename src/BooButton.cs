@@ -144,7 +144,10 @@ public class BooButton : MonoBehaviour
 
         pumpImage.color = Color.white;
         _Animator.SetTrigger("EmersionTrig");
-        StartEffects();
+        if (buttonEffects == true)
+        {
+            StartEffects();
+        }
     }
 
     /// <summary>
@@ -196,6 +199,8 @@ public class BooButton : MonoBehaviour
 
     private void Finish()
     {
+        peppaControll.OnCollision -= StartEffects;
+        peppaControll.OnExitCollision -= StopEffects;
         StartCoroutine(FinishLevel());
     }
 

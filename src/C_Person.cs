@@ -92,9 +92,8 @@ public class C_Person : MonoBehaviour {
 					Animation.SetInteger ("waving", 2);
 				}
 			} else {
-				// Disabling writes a bool to the same name that enabling sets as an integer, so
-				// the two calls target different parameter types.
-				Animation.SetBool ("waving", false);
+				// Disabling sets the same integer parameter back to 0.
+				Animation.SetInteger ("waving", 0);
 			}
 			break;
 		case C_Enums.Action.Sit:

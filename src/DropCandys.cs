@@ -49,10 +49,10 @@ public class DropCandys : MonoBehaviour
         // Only the first drop plays Peppa's hint line, 1.5 s after landing.
         if (firstCandyDropped == false)
         {
+            firstCandyDropped = true;
             yield return new WaitForSeconds(1.5f);
             float voiceLenght = AudioController.PlaySound("pp - Collect sweeties faster", StreamGroup.FX);
             StartCoroutine(helloweenRunLevel.TalkPeppe(voiceLenght));
-            firstCandyDropped = true;
         }
     }
 

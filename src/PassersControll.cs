@@ -108,10 +108,8 @@ public class PassersControll : MonoBehaviour
 
     public void PauseGame(bool isPause)
     {
-        // Unpausing reactivates every pooled instance, including ones that had already walked
-        // off-screen.
-        isActive = !isPause;
-        animatorControll.SetAnimatorActive(!isPause);
+        // The pause stops FixedUpdate; unpausing restarts only the animators of instances in use.
+        animatorControll.SetAnimatorActive(!isPause && isActive);
     }
 
     public void SetOutline(bool isOutline)

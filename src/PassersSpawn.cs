@@ -58,7 +58,7 @@ public class PassersSpawn : MonoBehaviour {
         else
             timeNextSpawn += leftDelaySpawn;
 
-        IsActive = true;
+        IsActive = !HelloweenRunLevel.IS_PAUSE;
     }
 
 }

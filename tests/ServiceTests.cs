@@ -108,7 +108,7 @@ namespace Tests
         public void PauseStopsAndRestartsTheRunner()
         {
             Start("ride_from_home_H");
-            Run("key Escape");
+            Run("key Escape", "press Pause", "press Resume");
             Assert.True(WaitFor(() => HelloweenRunLevel.GLOBAL_SCROLLING, 30));
             PassersSpawn spawn = Get<PassersSpawn>("Level");
             Assert.True(WaitFor(() => spawn.IsActive, 30));
@@ -130,6 +130,7 @@ namespace Tests
             Run("press PauseToggle", "wait 1");
             Assert.False(HelloweenRunLevel.IS_PAUSE);
             Assert.True(ScrollingBackground.GLOBAL_TIME > time);
+            Assert.True(WaitFor(() => Get<HelloweenRunLevel>("Level").GetCountEnteredPassers > 0, 30));
         }
 
         [Fact]
@@ -221,6 +222,8 @@ namespace Tests
             C_Person peppa = Get<C_Person>("Peppa");
             peppa.f_Animation(C_Enums.Action.Waving, true);
             Assert.InRange(peppa.Animation.GetInteger("waving"), 1, 2);
+            peppa.f_Animation(C_Enums.Action.Waving, false);
+            Assert.Equal(0, peppa.Animation.GetInteger("waving"));
             peppa.f_Animation(C_Enums.Action.Down, true);
             Assert.True(peppa.Animation.GetBool("go_down"));
             peppa.f_PeppaRun();

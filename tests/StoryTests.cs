@@ -230,13 +230,20 @@ namespace Tests
             return Enumerable.Range(0, road.childCount).Select(i => road.GetChild(i).GetChild(0).GetComponent<DropedCandy>()).Where(c => c.isActive).ToList();
         }
 
-        /// <summary>One move of a runner player: tap a sweet that can be picked up, else scare the passers near Peppa, else wait a frame.</summary>
+        /// <summary>
+        /// One move of a runner player: tap a sweet that can be picked up, else scare the passers near Peppa, else wait a frame.
+        /// The Boo button must not light up at the end of its cooldown with nobody near Peppa.
+        /// </summary>
         static void PlayRunner(HelloweenRunLevel level, List<DropedCandy> candies)
         {
+            Animator boo = level.booButton.GetComponent<Animator>();
+            Image cooldown = level.booButton.cooldownImage;
+            bool shown = boo.GetBool("IsActive");
             DropedCandy target = candies.FirstOrDefault(c => c.GetComponent<BoxCollider2D>().enabled);
             if (target != null) TapAt(target.transform.position);
             else if (level.GetCountEnteredPassers > 0 && Obj("BooButton") != null) Run("press BooButton");
             else Frames(1);
+            Assert.False(!shown && boo.GetBool("IsActive") && level.GetCountEnteredPassers == 0 && cooldown.fillAmount == 1);
         }
 
         [Fact]

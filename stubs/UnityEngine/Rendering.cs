@@ -66,8 +66,14 @@ namespace UnityEngine
 
         public AnimatorControllerParameter[] parameters { get { return kinds.Values.ToArray(); } }
 
+        /// <summary>A parameter keeps the type it was first set with; a value of another type is refused, as a controller's is.</summary>
         void Set(string name, AnimatorControllerParameterType type, object value)
         {
+            if (kinds.TryGetValue(name, out AnimatorControllerParameter kind) && kind.type != type)
+            {
+                Debug.LogWarning("Animator: parameter '" + name + "' is " + kind.type + ", not " + type);
+                return;
+            }
             kinds[name] = new AnimatorControllerParameter { name = name, type = type };
             values[name] = value;
         }

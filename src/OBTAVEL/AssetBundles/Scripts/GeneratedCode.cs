@@ -279,6 +279,7 @@ namespace OBTAVEL
         void OnClose()
         {
             KeyListener.OnKeyPressed -= KeyListener_OnKeyPressed;
+            ADS.AdEventsListener.OnAdEvent -= openWindow.OnAdStatusChanged;
             Destroy(openWindow.baseObject);
             openWindow = null;
         }
@@ -420,7 +421,7 @@ namespace OBTAVEL
                 }
                 adEventsText.text = sb.ToString();
             }
-            void OnAdStatusChanged(string net, ADS.AdEventsListener.EventSource src, bool state)
+            internal void OnAdStatusChanged(string net, ADS.AdEventsListener.EventSource src, bool state)
             {
                 SetAdStatus(net, src, state);
                 UpdateAdStatus();
